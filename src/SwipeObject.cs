@@ -33,6 +33,7 @@ public class SwipeObject : MonoBehaviour {
 				c2X +cr2x<= n2X||
 				c2Y>=n2Y+ nail2y||
 				cr2y +c2Y<=n2Y){
+				transform.position = Pos1;
 			}
 			else
 			{

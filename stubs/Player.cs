@@ -40,6 +40,12 @@ namespace UnityEngine
 			get { return frames * (double)frameTime; }
 		}
 
+		/// <summary>The live objects, for the host.</summary>
+		public static GameObject[] Objects()
+		{
+			return objects.ToArray();
+		}
+
 		/// <summary>Runs the game for at least that many seconds of game time.</summary>
 		public static void Run(float seconds)
 		{
@@ -120,12 +126,14 @@ namespace UnityEngine
 				Add(script, "Manager");
 		}
 
-		/// <summary>The MonoBehaviour class of that name among the loaded assemblies, or null.</summary>
+		/// <summary>The MonoBehaviour class of that name among the assemblies that use this stand-in and
+		/// those they reference, or null.</summary>
 		public static Type Script(string name)
 		{
 			var stubs = typeof(Player).Assembly.GetName().Name;
-			return AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetReferencedAssemblies().Any(r => r.Name == stubs))
-				.SelectMany(a => a.GetExportedTypes())
+			var users = AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetReferencedAssemblies().Any(r => r.Name == stubs)).ToList();
+			return users.Concat(users.SelectMany(a => a.GetReferencedAssemblies()).Select(Assembly.Load))
+				.Where(a => a.GetReferencedAssemblies().Any(r => r.Name == stubs)).SelectMany(a => a.GetExportedTypes())
 				.FirstOrDefault(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t));
 		}
 

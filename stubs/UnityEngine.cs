@@ -76,6 +76,11 @@ namespace UnityEngine
 			return components.FirstOrDefault(type.IsInstanceOfType);
 		}
 
+		public T[] GetComponents<T>()
+		{
+			return components.OfType<T>().ToArray();
+		}
+
 		public static GameObject Find(string name)
 		{
 			return Player.objects.FirstOrDefault(o => o.name == name);
