@@ -145,7 +145,7 @@ public static class Program
 			group == null ? "" : group.interactable ? "interactable" : "not interactable",
 			group == null ? "" : group.blocksRaycasts ? "draggable" : "not draggable",
 			"sprite " + piece.GetComponent<Image>()?.sprite?.name,
-			animator == null ? "" : "animation " + animator.state + (animator.enabled ? "" : " (off)"),
+			animator == null ? "" : "animation " + (animator.state ?? "none") + (animator.enabled ? "" : " (off)"),
 			sound == null ? "" : sound.isPlaying ? "sound playing" : "sound stopped",
 			"at " + piece.transform.position
 		};
