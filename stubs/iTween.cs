@@ -54,8 +54,9 @@ public class iTween : MonoBehaviour
 	public void Update()
 	{
 		frames++;
-		float done = Math.Min(1, frames * Player.frameTime / time + 1e-6f);
-		float value = from + (to - from) * done;
+		double elapsed = frames * (double)Player.frameTime;
+		double done = elapsed >= time - 1e-6 ? 1 : elapsed / time;
+		float value = (float)(from + (to - from) * done);
 		if (move)
 			transform.position = new Vector3(value, transform.position.y, transform.position.z);
 		else if (args["onupdate"] is string update)

@@ -192,6 +192,7 @@ public class LevelTests
 		};
 		Assert.Equal(1, level.Stage);
 		pump(level.Tyre_big_hit);
+		Assert.Equal(level.net6.position, level.lvr_obj.position);
 		level.Set7();
 		Play.Drag(level.LTyre, level.wtyre_hit1);
 		level.Set8();
