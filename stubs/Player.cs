@@ -30,7 +30,6 @@ namespace UnityEngine
 		}
 
 		static readonly List<Routine> routines = new List<Routine>();
-		static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 		static int frames;
 		static int spots;
 
@@ -61,8 +60,11 @@ namespace UnityEngine
 			Input.pressed.Clear();
 			var scripts = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 			foreach (var script in scripts)
-				if (Live(script) && script.enabled && started.Add(script))
+				if (Live(script) && script.enabled && !script.started)
+				{
+					script.started = true;
 					Call(script, "Start");
+				}
 			foreach (var script in scripts)
 				if (Live(script) && script.enabled)
 					Call(script, "Update");

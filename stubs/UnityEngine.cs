@@ -144,6 +144,8 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
+		internal bool started;
+
 		public void StartCoroutine(IEnumerator routine)
 		{
 			Player.StartCoroutine(this, routine);
