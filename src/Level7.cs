@@ -65,6 +65,7 @@ public class Level7 : MonoBehaviour {
 
 
 	void Start(){
+		Main ();
 		Lever_pos = Lever.transform.position;
 	}
 

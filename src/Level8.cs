@@ -69,6 +69,7 @@ public class Level8 : MonoBehaviour {
 
 	// Use this for initialization
 	public void Start () {
+		Main();
 		Set1();
 	}
 

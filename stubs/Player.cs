@@ -107,15 +107,12 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>Unity calls Awake and, for UnityScript, Main when a script is put into a scene, after
-		/// its fields are filled.</summary>
+		/// <summary>Unity calls Awake when a script is put into a scene, after its fields are filled; a C#
+		/// script's Main it does not call.</summary>
 		internal static void Awake(Component component)
 		{
 			if (component is MonoBehaviour)
-			{
 				Call(component, "Awake");
-				Call(component, "Main");
-			}
 		}
 
 		/// <summary>A loaded scene's pieces: "explode" hidden, and a "Manager" carrying the script named
