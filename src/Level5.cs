@@ -61,6 +61,7 @@ public class Level5 : MonoBehaviour
 		int mi = engine.checkHit(Bucket, chickHit);
 		if (mi == 1)
 		{
+			engine.Drag(Bucket, false);
 			engine.Visible(Bucket, false);
 			Bucket.transform.position = bucketPos;
 			engine.changeSprite(Bucket, bucketEmpty);

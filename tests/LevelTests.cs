@@ -138,6 +138,7 @@ public class LevelTests
 		level.BucketDrop();
 		Play.Wait(2.917f);
 		Assert.Equal("drink", level.chick_ani.state);
+		Assert.False(level.Bucket.GetComponent<CanvasGroup>().blocksRaycasts);
 		for (int bag = 0; bag < 3; bag++)
 		{
 			level.bagDrag();
