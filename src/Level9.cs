@@ -10,8 +10,8 @@ public class Level9 : MonoBehaviour {
 	public Transform basket;
 	
 	// Use this for initialization
-	public void Main () {
-	
+	public void Start () {
+		fruit = 0;
 	}
 	
 	// Update is called once per frame

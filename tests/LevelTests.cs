@@ -259,7 +259,6 @@ public class LevelTests
 	[Fact]
 	public void Level9_NinePumpkinsFillTheBasket()
 	{
-		Level9.fruit = 0;
 		var level = Play.Load<Level9>();
 		for (int pumpkin = 0; pumpkin < 9; pumpkin++)
 		{
@@ -273,6 +272,11 @@ public class LevelTests
 		Assert.Equal(9, Level9.fruit);
 		Play.Wait(3f);
 		Assert.True(Play.Ended);
+
+		((MuteSound)Player.Add(typeof(MuteSound), "Sound")).reStart();
+		Play.Wait(3.1f);
+		Assert.Equal(0, Level9.fruit);
+		Assert.False(Play.Ended);
 	}
 
 	[Fact]
