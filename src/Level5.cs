@@ -113,12 +113,7 @@ public class Level5 : MonoBehaviour
 			((AudioSource) Arrow3.GetComponent(typeof( AudioSource))).Play();
 			engine.Drag(bags[bcount], false);
 			bags[bcount].transform.position = bagPos[bcount];
-			// The first bag keeps its own sprite after pouring; later bags switch to the empty
-			// one.
-			if (bcount > 0)
-			{
-				engine.changeSprite(bags[bcount], bagEmpty);
-			}
+			engine.changeSprite(bags[bcount], bagEmpty);
 			engine.Visible(bags[bcount], false);
 			engine.Visible(Arrows[bcount], false);
 			engine.Visible(feed_obj[bcount], true);
