@@ -50,11 +50,11 @@ public class Level2 : MonoBehaviour
 	
 	/// <summary>
 	/// paddyCount is 1 until the first cut's alpha fade ends, then 2, so the same button runs the
-	/// first field's harvest once and afterwards moves on to the second machine.
+	/// first field's harvest once and afterwards, or during that fade, moves on to the second machine.
 	/// </summary>
 	public virtual void Set1()
 	{
-		if(paddyCount==1){
+		if(paddyCount==1 && !mAlpha){
 			engine.Visible(Machine1,false);
 			engine.Visible(Arrow1,false);
 			engine.Animate(harvest1,"paddy");
@@ -92,6 +92,7 @@ public class Level2 : MonoBehaviour
     {
 		(Arrow1.GetComponent(typeof(AudioSource)) as AudioSource).Play();
 		engine.Visible(Arrow1,false);
+		mAlpha = false;
 		engine.Visible(Machine1,false);
 		engine.Visible(Machine2,true);
         engine.Visible(Arrow2, true);
