@@ -13,15 +13,15 @@ public class ExitPanel : MonoBehaviour {
 	public void  QuitPanel () {
 		// Setting alpha alone would leave the hidden panel catching taps, so interactable and
 		// blocksRaycasts are cleared too.
-		Panel.GetComponent<CanvasGroup>().alpha =	System.Convert.ToSingle((0));
-		Panel.GetComponent<CanvasGroup>().interactable =	System.Convert.ToBoolean((false));
-		Panel.GetComponent<CanvasGroup>().blocksRaycasts = 	System.Convert.ToBoolean((false));	
+		Panel.GetComponent<CanvasGroup>().alpha =	0;
+		Panel.GetComponent<CanvasGroup>().interactable =	false;
+		Panel.GetComponent<CanvasGroup>().blocksRaycasts = 	false;	
     }
 	
 	public void  PanelIn () {
-		Panel.GetComponent<CanvasGroup>().alpha =	System.Convert.ToSingle((1));
-		Panel.GetComponent<CanvasGroup>().interactable =	System.Convert.ToBoolean((true));
-		Panel.GetComponent<CanvasGroup>().blocksRaycasts = 	System.Convert.ToBoolean((true));	
+		Panel.GetComponent<CanvasGroup>().alpha =	1;
+		Panel.GetComponent<CanvasGroup>().interactable =	true;
+		Panel.GetComponent<CanvasGroup>().blocksRaycasts = 	true;	
     }
 	
 	public void  Update () {
