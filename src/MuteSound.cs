@@ -36,8 +36,7 @@ public class MuteSound : MonoBehaviour {
 		}
 	}
 	public void MuteBG(){
-		GameObject[] bgmusic= null;
-		bgmusic = GameObject.FindGameObjectsWithTag("Music");
+		GameObject[] bgmusic = GameObject.FindGameObjectsWithTag("Music");
 		// Stops only the first object tagged "Music"; bgMusic keeps just one alive, and an empty
 		// result throws here.
 		bgmusic[0].GetComponent<AudioSource>().Stop();

@@ -11,8 +11,7 @@ public class bgMusic : MonoBehaviour
 	{
 		// Every scene holding its own music object would add a copy here; all but the first found
 		// are destroyed so one track plays.
-		GameObject[] bgmusic = null;
-		bgmusic = GameObject.FindGameObjectsWithTag("Music");
+		GameObject[] bgmusic = GameObject.FindGameObjectsWithTag("Music");
 		
 		if(bgmusic.Length > 1)
 		{
