@@ -61,7 +61,7 @@ public class Level2 : MonoBehaviour
 			engine.Enable(Btn1,false);
 
 			
-			(Machine1.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+			Machine1.GetComponent<AudioSource>().Play();
 			// The 1.9 second wait should match the harvest animation; paddyCut1 stops the machine
 			// sound and then runs Set2.
 			StartCoroutine(paddyCut1(1.9f));
@@ -77,7 +77,7 @@ public class Level2 : MonoBehaviour
 		// alphaSet clears it and sets paddyCount to 2.
 		StartCoroutine(alphaSet(0.5f));
 		engine.Visible(Arrow1,false);
-		(paddy1.GetComponent(typeof(Animator))as Animator).enabled = false;
+		paddy1.GetComponent<Animator>().enabled = false;
 		engine.changeSprite(paddy1,paddycut);
 		Set3();
 	}
@@ -90,7 +90,7 @@ public class Level2 : MonoBehaviour
      
     public virtual void Set4()
     {
-		(Arrow1.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+		Arrow1.GetComponent<AudioSource>().Play();
 		engine.Visible(Arrow1,false);
 		mAlpha = false;
 		engine.Visible(Machine1,false);
@@ -111,7 +111,7 @@ public class Level2 : MonoBehaviour
 		engine.Enable(Btn2, false);
 
 
-		(Machine1.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+		Machine1.GetComponent<AudioSource>().Play();
 		StartCoroutine(paddyCut2(1.9f));
 	}
 	
@@ -120,7 +120,7 @@ public class Level2 : MonoBehaviour
 		mAlpha = true;
 		StartCoroutine(alphaSet(0.5f));
 		engine.Visible(Arrow1,false);
-		(paddy2.GetComponent(typeof(Animator))as Animator).enabled = false;
+		paddy2.GetComponent<Animator>().enabled = false;
 		engine.changeSprite(paddy2,paddycut);
 		
 		Set7();
@@ -150,7 +150,7 @@ public class Level2 : MonoBehaviour
 	{
 		engine.Enable(padGrass[bno],false);
 		engine.Visible(padBag[bno],true);
-		(Arrow1.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+		Arrow1.GetComponent<AudioSource>().Play();
 		grCount++;
 
 		engine.Visible(arrows[bno],false);
@@ -198,7 +198,7 @@ public class Level2 : MonoBehaviour
 			engine.changeSprite(load,loads[0]);
 			
 			Set10();
-			(Arrow2.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+			Arrow2.GetComponent<AudioSource>().Play();
 		}
 	}
 
@@ -224,7 +224,7 @@ public class Level2 : MonoBehaviour
 			engine.Visible(load,true);
 			engine.changeSprite(load,loads[1]);
 
-			(Arrow2.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+			Arrow2.GetComponent<AudioSource>().Play();
 			Set12();
 		}
 	}
@@ -251,7 +251,7 @@ public class Level2 : MonoBehaviour
 			engine.Visible(load,true);
 			engine.changeSprite(load,loads[2]);
 			
-			(Arrow2.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+			Arrow2.GetComponent<AudioSource>().Play();
 			Set14();
 		}
 	}
@@ -278,7 +278,7 @@ public class Level2 : MonoBehaviour
 			engine.Visible(load,true);
 			engine.changeSprite(load,loads[3]);
 
-			(Arrow2.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+			Arrow2.GetComponent<AudioSource>().Play();
 			Set16();
 		}
 	}
@@ -305,7 +305,7 @@ public class Level2 : MonoBehaviour
 			engine.Visible(load,true);
 			engine.changeSprite(load,loads[4]);
 			
-			(Arrow2.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+			Arrow2.GetComponent<AudioSource>().Play();
 			Set18();
 		}
 	}
@@ -332,7 +332,7 @@ public class Level2 : MonoBehaviour
 			engine.Visible(load,true);
 			engine.changeSprite(load,loads[5]);
 
-			(Arrow2.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+			Arrow2.GetComponent<AudioSource>().Play();
 			Set19a();
 		}
 	}
@@ -347,10 +347,10 @@ public class Level2 : MonoBehaviour
 	{
 
 		engine.Visible(ArrowTa, false);
-		(Truck.GetComponent(typeof(Animator))as Animator).enabled = true;
+		Truck.GetComponent<Animator>().enabled = true;
 		engine.Visible(load,false);
 
-		(Truck2.GetComponent(typeof(AudioSource))as AudioSource).Play();
+		Truck2.GetComponent<AudioSource>().Play();
 
 		// Truck2 is moved to 1500 units left of Truck's current x at speed 200; when it arrives,
 		// iTween calls Set20 on Manager, which must be the object holding this script.
@@ -360,7 +360,7 @@ public class Level2 : MonoBehaviour
 	
 	public virtual void Set20()
 	{
-		(Truck2.GetComponent(typeof(AudioSource)) as AudioSource).Stop();
+		Truck2.GetComponent<AudioSource>().Stop();
 
 		StartCoroutine(EndGame(1.0f));
 	}
@@ -372,21 +372,21 @@ public class Level2 : MonoBehaviour
 		// Needs an active object named explode that has a CanvasGroup; setting alpha to 1 shows
 		// the end screen.
 		GameObject Game = GameObject.Find("explode");
-		(Game.GetComponent(typeof(CanvasGroup))as CanvasGroup).alpha=1;
-		(ArrowT.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+		Game.GetComponent<CanvasGroup>().alpha=1;
+		ArrowT.GetComponent<AudioSource>().Play();
 	}
 	
 	public virtual IEnumerator paddyCut1(float time)
 	{
 		yield return new WaitForSeconds(time);
-		(Machine1.GetComponent(typeof(AudioSource)) as AudioSource).Stop();
+		Machine1.GetComponent<AudioSource>().Stop();
 		Set2();
 	}
 	
 	public virtual IEnumerator paddyCut2(float time)
 	{
 		yield return new WaitForSeconds(time);
-		(Machine1.GetComponent(typeof(AudioSource)) as AudioSource).Stop();
+		Machine1.GetComponent<AudioSource>().Stop();
 		Set6();
 	}
 
@@ -402,12 +402,12 @@ public class Level2 : MonoBehaviour
 		if(paddyCount==1)
 		{
 			if (mAlpha)
-				(Machine1.GetComponent(typeof(CanvasGroup)) as CanvasGroup).alpha = (Machine1.GetComponent(typeof(CanvasGroup)) as CanvasGroup).alpha + alphaSpeed;
+				Machine1.GetComponent<CanvasGroup>().alpha = Machine1.GetComponent<CanvasGroup>().alpha + alphaSpeed;
 		}
 		else
 		{
 			if (mAlpha)
-				(Machine2.GetComponent(typeof(CanvasGroup)) as CanvasGroup).alpha = (Machine2.GetComponent(typeof(CanvasGroup)) as CanvasGroup).alpha + alphaSpeed;
+				Machine2.GetComponent<CanvasGroup>().alpha = Machine2.GetComponent<CanvasGroup>().alpha + alphaSpeed;
 		}
 	}
 }

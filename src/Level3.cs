@@ -42,18 +42,18 @@ public class Level3 : MonoBehaviour
 		// When the truck reaches TPos's x, iTween calls Set1 on Manager, and the bags are shown
 		// there; until then, none can be dragged.
 		iTween.MoveTo(truck,iTween.Hash("x",TPos.transform.position.x, "onComplete","Set1", "onCompleteTarget", Manager, "speed", 120, "easetype", "linear"));
-		(Arrow1.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+		Arrow1.GetComponent<AudioSource>().Play();
 		engine.Animate(truck_ani,"trun");
 	}
 	
 	public virtual void Set1()
 	{
-		(Arrow1.GetComponent(typeof(AudioSource)) as AudioSource).Stop();
+		Arrow1.GetComponent<AudioSource>().Stop();
 		engine.Visible(Arrow1,true);
 		// The truck object's Animator is disabled so the empty sprite set here stays and no
 		// animation overwrites it.
 		engine.changeSprite(truck_Obj,truckEmpty);
-		(truck_Obj.GetComponent(typeof(Animator)) as Animator).enabled = false;
+		truck_Obj.GetComponent<Animator>().enabled = false;
 
 		for(int x=0; x<6; x++)
 			engine.Visible(bags[x],true);
@@ -65,7 +65,7 @@ public class Level3 : MonoBehaviour
 	{
 		// Every SetNa plays bags[1]'s audio source, whichever bag is being picked up.
 		engine.swapArrow(Arrow1,Arrow2);
-		(bags[1].GetComponent(typeof(AudioSource)) as AudioSource).Play();
+		bags[1].GetComponent<AudioSource>().Play();
 	}
 	
 	public virtual void Set2()
@@ -84,7 +84,7 @@ public class Level3 : MonoBehaviour
 
 			engine.Drag(bags[1],true);
 
-			(Arrow2.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+			Arrow2.GetComponent<AudioSource>().Play();
 		}
 		else
 			bags[0].transform.position = bagPos[0];
@@ -93,7 +93,7 @@ public class Level3 : MonoBehaviour
 	public virtual void Set2a()
 	{
 		engine.swapArrow(Arrow1,Arrow2);
-		(bags[1].GetComponent(typeof(AudioSource)) as AudioSource).Play();
+		bags[1].GetComponent<AudioSource>().Play();
 	}
 
 	public virtual void Set3()
@@ -110,7 +110,7 @@ public class Level3 : MonoBehaviour
 
 			engine.Drag(bags[2],true);
 
-			(Arrow2.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+			Arrow2.GetComponent<AudioSource>().Play();
 		}
 		else
 			bags[1].transform.position = bagPos[1];
@@ -119,7 +119,7 @@ public class Level3 : MonoBehaviour
 	public virtual void Set3a()
 	{
 		engine.swapArrow(Arrow1,Arrow2);
-		(bags[1].GetComponent(typeof(AudioSource)) as AudioSource).Play();
+		bags[1].GetComponent<AudioSource>().Play();
 	}
 
 	public virtual void Set4()
@@ -136,7 +136,7 @@ public class Level3 : MonoBehaviour
 
 			engine.Drag(bags[3],true);
 
-			(Arrow2.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+			Arrow2.GetComponent<AudioSource>().Play();
 		}		
 		else
 			bags[2].transform.position = bagPos[2];
@@ -145,7 +145,7 @@ public class Level3 : MonoBehaviour
 	public virtual void Set4a()
 	{
 		engine.swapArrow(Arrow1,Arrow2);
-		(bags[1].GetComponent(typeof(AudioSource)) as AudioSource).Play();
+		bags[1].GetComponent<AudioSource>().Play();
 	}
 	
 	public virtual void Set5()
@@ -162,7 +162,7 @@ public class Level3 : MonoBehaviour
 
 			engine.Drag(bags[4],true);
 
-			(Arrow2.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+			Arrow2.GetComponent<AudioSource>().Play();
 		}
 		else
 			bags[3].transform.position = bagPos[3];
@@ -171,7 +171,7 @@ public class Level3 : MonoBehaviour
 	public virtual void Set5a()
 	{
 		engine.swapArrow(Arrow1,Arrow2);
-		(bags[1].GetComponent(typeof(AudioSource)) as AudioSource).Play();
+		bags[1].GetComponent<AudioSource>().Play();
 	}
 	
 	public virtual void Set6()
@@ -188,7 +188,7 @@ public class Level3 : MonoBehaviour
 
 			engine.Drag(bags[5],true);
 
-			(Arrow2.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+			Arrow2.GetComponent<AudioSource>().Play();
 		}
 		else
 			bags[4].transform.position = bagPos[4];
@@ -197,7 +197,7 @@ public class Level3 : MonoBehaviour
 	public virtual void Set6a()
 	{
 		engine.swapArrow(Arrow1,Arrow2);
-		(bags[1].GetComponent(typeof(AudioSource)) as AudioSource).Play();
+		bags[1].GetComponent<AudioSource>().Play();
 	}
 
 	public virtual void Set7()
@@ -215,7 +215,7 @@ public class Level3 : MonoBehaviour
 			engine.changeSprite(load,loads[5]);
 			engine.Enable(Btn1,true);
 
-			(Arrow2.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+			Arrow2.GetComponent<AudioSource>().Play();
 		}
 		else
 			bags[5].transform.position = bagPos[5];
@@ -227,14 +227,14 @@ public class Level3 : MonoBehaviour
 		// The truck leaves 800 units right of TPos, and iTween calls EndGames on Manager when it
 		// arrives; Arrow1's audio source carries the engine sound on both drives.
 		iTween.MoveTo(truck,iTween.Hash("x",TPos.transform.position.x+800, "onComplete","EndGames", "onCompleteTarget", Manager, "speed", 200, "easetype", "linear"));
-		(truck_Obj.GetComponent(typeof(Animator)) as Animator).enabled = true;
-		(Arrow1.GetComponent(typeof(AudioSource)) as AudioSource).Play();
+		truck_Obj.GetComponent<Animator>().enabled = true;
+		Arrow1.GetComponent<AudioSource>().Play();
 		engine.Animate(truck_ani,"trun2");
 	}
 	
 	public virtual void EndGames()
 	{
-		(Arrow1.GetComponent(typeof(AudioSource)) as AudioSource).Stop();
+		Arrow1.GetComponent<AudioSource>().Stop();
 		StartCoroutine(EndGame(3.0f));
 	}
 
@@ -245,7 +245,7 @@ public class Level3 : MonoBehaviour
 		// Needs an active object named explode that has a CanvasGroup; it shows 3 seconds after
 		// the truck stops.
 		GameObject Game = GameObject.Find("explode");
-		(Game.GetComponent(typeof(CanvasGroup))as CanvasGroup).alpha=1;
-		(bags[0].GetComponent(typeof(AudioSource)) as AudioSource).Play();
+		Game.GetComponent<CanvasGroup>().alpha=1;
+		bags[0].GetComponent<AudioSource>().Play();
 	}
 }

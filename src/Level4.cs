@@ -84,7 +84,7 @@ public class Level4 : MonoBehaviour
 		if (gcount != 7)
 		{
 			engine.swapArrow(Arrow1, Arrows[gcount - 1]);
-			((AudioSource) Arrow1.GetComponent(typeof( AudioSource))).Play();
+			Arrow1.GetComponent<AudioSource>().Play();
 		}
 	}
 	public virtual void shovelDrop()
@@ -101,7 +101,7 @@ public class Level4 : MonoBehaviour
 			// Incremented before Shovel_anim runs, so that coroutine sees the count of the next
 			// hole and switches to sowing at 7.
 			gcount++;
-			((AudioSource) Shovel.GetComponent(typeof( AudioSource))).Play();
+			Shovel.GetComponent<AudioSource>().Play();
 			StartCoroutine(Shovel_anim(1.25f));
 		}
 		else
@@ -120,7 +120,7 @@ public class Level4 : MonoBehaviour
 		if (scount != 7)
 		{
 			engine.swapArrow(Arrow2, Arrows[scount - 1]);
-			((AudioSource) Arrow1.GetComponent(typeof( AudioSource))).Play();
+			Arrow1.GetComponent<AudioSource>().Play();
 		}
 	}
 	public virtual void SeedDrop()
@@ -155,7 +155,7 @@ public class Level4 : MonoBehaviour
 		if (wcount != 7)
 		{
 			engine.swapArrow(Arrow3, Arrows[wcount - 1]);
-			((AudioSource) Arrow1.GetComponent(typeof( AudioSource))).Play();
+			Arrow1.GetComponent<AudioSource>().Play();
 		}
 	}
 	public virtual void WaterDrop()
@@ -168,7 +168,7 @@ public class Level4 : MonoBehaviour
 			Water.transform.position = waterPos;
 			engine.Visible(water_obj[wcount - 1], true);
 			engine.Animate(water_ani[wcount - 1], ("spray"));
-			((AudioSource) Water.GetComponent(typeof( AudioSource))).Play();
+			Water.GetComponent<AudioSource>().Play();
 			engine.Visible(Arrows[wcount - 1], false);
 			wcount++;
 			StartCoroutine(Water_anim(1.1f));
@@ -199,12 +199,12 @@ public class Level4 : MonoBehaviour
 	}
 	public virtual void setAlpha(float alp)
 	{
-		((CanvasGroup) Seeds.GetComponent(typeof( CanvasGroup))).alpha = alp;
+		Seeds.GetComponent<CanvasGroup>().alpha = alp;
 	}
 	public virtual void Set6()
 	{
 		engine.Animate(sun_ani, "sunrise");
-		((AudioSource) Arrow2.GetComponent(typeof( AudioSource))).Play();
+		Arrow2.GetComponent<AudioSource>().Play();
 		StartCoroutine(sunrise_anim(3f));
 	}
 	public virtual void Set7()
@@ -239,14 +239,14 @@ public class Level4 : MonoBehaviour
 		// a missed drop.
 		engine.changeSprite(Fruits[fruit], fullCarrot[1]);
 		engine.swapArrow(carArrow[fruit], Arrow4);
-		((AudioSource) Arrow1.GetComponent(typeof( AudioSource))).Play();
+		Arrow1.GetComponent<AudioSource>().Play();
 	}
 	public virtual void CarrotDrop()
 	{
 		int mi = engine.checkHit(Fruits[fruit], basketHit);
 		if (mi == 1)
 		{
-			((AudioSource) Arrow2.GetComponent(typeof( AudioSource))).Play();
+			Arrow2.GetComponent<AudioSource>().Play();
 			engine.Drag(Fruits[fruit], false);
 			// Moves the carrot far off screen instead of hiding it, since it is not returned to
 			// carrotPos.
@@ -282,8 +282,8 @@ public class Level4 : MonoBehaviour
 		// Waits a fixed 3 seconds; the time argument is not used.
 		yield return new WaitForSeconds(3f);
 		GameObject Game = GameObject.Find("explode");
-		((CanvasGroup) Game.GetComponent(typeof( CanvasGroup))).alpha = 1f;
-		((AudioSource) Arrow3.GetComponent(typeof( AudioSource))).Play();
+		Game.GetComponent<CanvasGroup>().alpha = 1f;
+		Arrow3.GetComponent<AudioSource>().Play();
 	}
 	public virtual IEnumerator sunrise_anim(float time)
 	{

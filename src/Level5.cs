@@ -54,7 +54,7 @@ public class Level5 : MonoBehaviour
 	public virtual void BucketDrag()
 	{
 		engine.swapArrow(Arrow1, Arrow2);
-		((AudioSource) Arrow1.GetComponent(typeof( AudioSource))).Play();
+		Arrow1.GetComponent<AudioSource>().Play();
 	}
 	public virtual void BucketDrop()
 	{
@@ -68,7 +68,7 @@ public class Level5 : MonoBehaviour
 			engine.Visible(Arrow2, true);
 			engine.Visible(water, true);
 			engine.Animate(water_ani, ("drop"));
-			((AudioSource) Bucket.GetComponent(typeof( AudioSource))).Play();
+			Bucket.GetComponent<AudioSource>().Play();
 			StartCoroutine(water_anim(2.917f));
 		}
 		else
@@ -79,7 +79,7 @@ public class Level5 : MonoBehaviour
 	public virtual IEnumerator water_anim(float time)
 	{
 		yield return new WaitForSeconds(time);
-		((AudioSource) Bucket.GetComponent(typeof( AudioSource))).Stop();
+		Bucket.GetComponent<AudioSource>().Stop();
 		Set2();
 	}
 	public virtual void Set2()
@@ -93,7 +93,7 @@ public class Level5 : MonoBehaviour
 	}
 	public virtual void bagDrag()
 	{
-		((AudioSource) Arrow1.GetComponent(typeof( AudioSource))).Play();
+		Arrow1.GetComponent<AudioSource>().Play();
 		// Bags 0 and 1 take their arrow from Arrow3, bag 2 from Arrow4, matching the swaps made in
 		// Set3.
 		if (bcount <= 1)
@@ -110,7 +110,7 @@ public class Level5 : MonoBehaviour
 		int mi = engine.checkHit(bags[bcount], hit[bcount]);
 		if (mi == 1)
 		{
-			((AudioSource) Arrow3.GetComponent(typeof( AudioSource))).Play();
+			Arrow3.GetComponent<AudioSource>().Play();
 			engine.Drag(bags[bcount], false);
 			bags[bcount].transform.position = bagPos[bcount];
 			engine.changeSprite(bags[bcount], bagEmpty);
@@ -165,8 +165,8 @@ public class Level5 : MonoBehaviour
 		// Waits a fixed 3 seconds; the time argument is not used.
 		yield return new WaitForSeconds(3f);
 		GameObject Game = GameObject.Find("explode");
-		((CanvasGroup) Game.GetComponent(typeof( CanvasGroup))).alpha = 1f;
-		((AudioSource) Arrow2.GetComponent(typeof( AudioSource))).Play();
+		Game.GetComponent<CanvasGroup>().alpha = 1f;
+		Arrow2.GetComponent<AudioSource>().Play();
 	}
 	public virtual void Main()
 	{

@@ -235,7 +235,7 @@ public class Level6 : MonoBehaviour {
 		// Find returns only an active object named explode. It must exist with a CanvasGroup, and
 		// an alpha of 1 shows it.
 		GameObject Game = GameObject.Find ("explode");
-		((CanvasGroup)Game.GetComponent (typeof(CanvasGroup))).alpha = 1;
+		Game.GetComponent<CanvasGroup>().alpha = 1;
 		woodHit.GetComponent<AudioSource>().Play();
 
 	}
@@ -246,7 +246,7 @@ public class Level6 : MonoBehaviour {
 	}
 
 	public void setAlpha(float alp) {
-		((CanvasGroup) treeStart.GetComponent(typeof(CanvasGroup))).alpha = alp;
+		treeStart.GetComponent<CanvasGroup>().alpha = alp;
 	}
 
 }

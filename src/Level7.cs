@@ -402,7 +402,7 @@ public class Level7 : MonoBehaviour {
 		yield return new WaitForSeconds (time);
 		// Find returns only an active object named explode, and that object needs a CanvasGroup.
 		GameObject Game = GameObject.Find ("explode");
-		((CanvasGroup)Game.GetComponent (typeof(CanvasGroup))).alpha = 1;
+		Game.GetComponent<CanvasGroup>().alpha = 1;
 		tray.GetComponent<AudioSource> ().Play ();
 	}
 
