@@ -135,7 +135,7 @@ public class Level5 : MonoBehaviour
 		engine.Visible(bags[bcount], true);
 		engine.Visible(hen2[bcount], true);
 		engine.Visible(hen[bcount], false);
-		engine.Animate(hen_ani[bcount], ("" + anitxt[bcount]));
+		engine.Animate(hen_ani[bcount], anitxt[bcount]);
 		// bcount stays at 2 after the third hen, so bags[2] is the last bag used and the level
 		// ends.
 		if (bcount != 2)
