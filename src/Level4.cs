@@ -279,8 +279,7 @@ public class Level4 : MonoBehaviour
 	}
 	public virtual IEnumerator EndGame(float time)
 	{
-		// Waits a fixed 3 seconds; the time argument is not used.
-		yield return new WaitForSeconds(3f);
+		yield return new WaitForSeconds(time);
 		GameObject Game = GameObject.Find("explode");
 		Game.GetComponent<CanvasGroup>().alpha = 1f;
 		Arrow3.GetComponent<AudioSource>().Play();
