@@ -89,8 +89,8 @@ public class Level4 : MonoBehaviour
 	}
 	public virtual void shovelDrop()
 	{
-		int mi = engine.checkHit(Shovel, groundHit[gcount - 1]);
-		if (mi == 1)
+		int isHit = engine.checkHit(Shovel, groundHit[gcount - 1]);
+		if (isHit == 1)
 		{
 			engine.Drag(Shovel, false);
 			engine.Visible(Shovel, false);
@@ -125,8 +125,8 @@ public class Level4 : MonoBehaviour
 	}
 	public virtual void SeedDrop()
 	{
-		int mi = engine.checkHit(Seed, groundHit[scount - 1]);
-		if (mi == 1)
+		int isHit = engine.checkHit(Seed, groundHit[scount - 1]);
+		if (isHit == 1)
 		{
 			engine.Drag(Seed, false);
 			engine.Visible(Seed, false);
@@ -160,8 +160,8 @@ public class Level4 : MonoBehaviour
 	}
 	public virtual void WaterDrop()
 	{
-		int mi = engine.checkHit(Water, groundHit[wcount - 1]);
-		if (mi == 1)
+		int isHit = engine.checkHit(Water, groundHit[wcount - 1]);
+		if (isHit == 1)
 		{
 			engine.Drag(Water, false);
 			engine.Visible(Water, false);
@@ -243,8 +243,8 @@ public class Level4 : MonoBehaviour
 	}
 	public virtual void CarrotDrop()
 	{
-		int mi = engine.checkHit(Fruits[fruit], basketHit);
-		if (mi == 1)
+		int isHit = engine.checkHit(Fruits[fruit], basketHit);
+		if (isHit == 1)
 		{
 			Arrow2.GetComponent<AudioSource>().Play();
 			engine.Drag(Fruits[fruit], false);

@@ -58,8 +58,8 @@ public class Level5 : MonoBehaviour
 	}
 	public virtual void BucketDrop()
 	{
-		int mi = engine.checkHit(Bucket, chickHit);
-		if (mi == 1)
+		int isHit = engine.checkHit(Bucket, chickHit);
+		if (isHit == 1)
 		{
 			engine.Drag(Bucket, false);
 			engine.Visible(Bucket, false);
@@ -107,8 +107,8 @@ public class Level5 : MonoBehaviour
 	}
 	public virtual void bagDrop()
 	{
-		int mi = engine.checkHit(bags[bcount], hit[bcount]);
-		if (mi == 1)
+		int isHit = engine.checkHit(bags[bcount], hit[bcount]);
+		if (isHit == 1)
 		{
 			Arrow3.GetComponent<AudioSource>().Play();
 			engine.Drag(bags[bcount], false);

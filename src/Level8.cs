@@ -90,8 +90,8 @@ public class Level8 : MonoBehaviour {
 	public void Set2()
 	{
 		// A result other than 1 counts as a miss and sends the piece back to its start position.
-		int x = engine.checkHit(rail1_hit,Drail2);
-		if(x==1)
+		int isHit = engine.checkHit(rail1_hit,Drail2);
+		if(isHit==1)
 		Set3();
 		
 		else
@@ -117,8 +117,8 @@ public class Level8 : MonoBehaviour {
 	
 	public void Set4()
 	{
-		int x = engine.checkHit(rail1_hit,Nail1);
-		if(x==1)
+		int isHit = engine.checkHit(rail1_hit,Nail1);
+		if(isHit==1)
 			Set5();
 		
 		else
@@ -142,8 +142,8 @@ public class Level8 : MonoBehaviour {
 	
 	public void Set6()
 	{
-		int x = engine.checkHit(rail1_hit,Nail2);
-		if(x==1)
+		int isHit = engine.checkHit(rail1_hit,Nail2);
+		if(isHit==1)
 			Set7();
 		
 		else
@@ -167,8 +167,8 @@ public class Level8 : MonoBehaviour {
 	
 	public void Set8()
 	{
-		int x = engine.checkHit(rail1_hit,Hammer);
-		if(x==1)
+		int isHit = engine.checkHit(rail1_hit,Hammer);
+		if(isHit==1)
 			Set9();
 		
 		else
@@ -220,8 +220,8 @@ public class Level8 : MonoBehaviour {
 	}
 	public void Set12()
 	{
-		int x = engine.checkHit(rail2_hit,Drail1);
-		if(x==1)
+		int isHit = engine.checkHit(rail2_hit,Drail1);
+		if(isHit==1)
 			Set13();
 		
 		else
@@ -246,8 +246,8 @@ public class Level8 : MonoBehaviour {
 	
 	public void Set14()
 	{
-		int x = engine.checkHit(rail2_hit,Nail3);
-		if(x==1)
+		int isHit = engine.checkHit(rail2_hit,Nail3);
+		if(isHit==1)
 			Set15();
 		
 		else
@@ -271,8 +271,8 @@ public class Level8 : MonoBehaviour {
 	
 	public void Set16()
 	{
-		int x = engine.checkHit(rail2_hit,Nail4);
-		if(x==1)
+		int isHit = engine.checkHit(rail2_hit,Nail4);
+		if(isHit==1)
 			Set17();
 		
 		else
@@ -296,8 +296,8 @@ public class Level8 : MonoBehaviour {
 	
 	public void Set18()
 	{
-		int x = engine.checkHit(rail2_hit,Hammer);
-		if(x==1)
+		int isHit = engine.checkHit(rail2_hit,Hammer);
+		if(isHit==1)
 			Set19();
 		
 		else
@@ -340,8 +340,8 @@ public class Level8 : MonoBehaviour {
 	}
 	public void Set22()
 	{
-		int x = engine.checkHit(rail3_hit,Drail3);
-		if(x==1)
+		int isHit = engine.checkHit(rail3_hit,Drail3);
+		if(isHit==1)
 			Set23();
 		
 		else
@@ -366,8 +366,8 @@ public class Level8 : MonoBehaviour {
 	
 	public void Set24()
 	{
-		int x = engine.checkHit(rail3_hit,Nail5);
-		if(x==1)
+		int isHit = engine.checkHit(rail3_hit,Nail5);
+		if(isHit==1)
 			Set25();
 		
 		else
@@ -391,8 +391,8 @@ public class Level8 : MonoBehaviour {
 	
 	public void Set26()
 	{
-		int x = engine.checkHit(rail3_hit,Nail6);
-		if(x==1)
+		int isHit = engine.checkHit(rail3_hit,Nail6);
+		if(isHit==1)
 			Set27();
 		
 		else
@@ -416,8 +416,8 @@ public class Level8 : MonoBehaviour {
 
 	public void Set28()
 	{
-		int x = engine.checkHit(rail3_hit,Hammer);
-		if(x==1)
+		int isHit = engine.checkHit(rail3_hit,Hammer);
+		if(isHit==1)
 			Set29();
 		
 		else
@@ -460,8 +460,8 @@ public class Level8 : MonoBehaviour {
 	}
 	public void Set32()
 	{
-		int x = engine.checkHit(rail4_hit,Drail4);
-		if(x==1)
+		int isHit = engine.checkHit(rail4_hit,Drail4);
+		if(isHit==1)
 			Set33();
 		
 		else
@@ -486,8 +486,8 @@ public class Level8 : MonoBehaviour {
 	
 	public void Set34()
 	{
-		int x = engine.checkHit(rail4_hit,Nail7);
-		if(x==1)
+		int isHit = engine.checkHit(rail4_hit,Nail7);
+		if(isHit==1)
 			Set35();
 		
 		else
@@ -511,8 +511,8 @@ public class Level8 : MonoBehaviour {
 	
 	public void Set36()
 	{
-		int x = engine.checkHit(rail4_hit,Nail8);
-		if(x==1)
+		int isHit = engine.checkHit(rail4_hit,Nail8);
+		if(isHit==1)
 			Set37();
 		
 		else
@@ -536,8 +536,8 @@ public class Level8 : MonoBehaviour {
 	
 	public void Set38()
 	{
-		int x = engine.checkHit(rail4_hit,Hammer);
-		if(x==1)
+		int isHit = engine.checkHit(rail4_hit,Hammer);
+		if(isHit==1)
 			Set39();
 		
 		else
