@@ -22,18 +22,18 @@ public class Level11 : MonoBehaviour {
 		}
 	}
 	
-	public void addEgg (int jno) {
-		int Hit = engine.checkHit (Eggs[jno], eggHit);
+	public void addEgg (int eno) {
+		int Hit = engine.checkHit (Eggs[eno], eggHit);
 		if(Hit == 1){
-			engine.Visible (Eggs[jno],false);
-			Eggs[jno].transform.position = new Vector3(-999, -999,0);
+			engine.Visible (Eggs[eno],false);
+			Eggs[eno].transform.position = new Vector3(-999, -999,0);
 			engine.changeSprite (Basket, eggSprite[ecount]);
 			ecount++;
 			Basket.GetComponent<AudioSource>().Play ();
 			
 			checkGame ();
 		}else{
-			Eggs[jno].transform.position = eggPos[jno];
+			Eggs[eno].transform.position = eggPos[eno];
 		}
 	}
 	

@@ -52,19 +52,19 @@ public class Level12 : MonoBehaviour {
 		}
 	}
 	
-	public void addMango (int jno) {
-		int Hit = engine.checkHit(Mango[jno], Hit1);
+	public void addMango (int mno) {
+		int Hit = engine.checkHit(Mango[mno], Hit1);
 		
 		if(Hit == 1){
-			engine.Visible (Mango[jno], false);
-			Mango[jno].transform.position = new Vector3(-999,-999,0);
+			engine.Visible (Mango[mno], false);
+			Mango[mno].transform.position = new Vector3(-999,-999,0);
 			mcount++;
 			engine.changeSprite(Basket1, mangos[mcount]);
 			Basket2.GetComponent<AudioSource>().Play ();
 			
 			checkGame ();
 		}else{
-			Mango[jno].transform.position = mangoPos[jno];
+			Mango[mno].transform.position = mangoPos[mno];
 		}
 	}
 	
