@@ -16,23 +16,23 @@ public class SwipeObject : MonoBehaviour {
 	public void onDragEnd(Transform Coll)
 	{
 
-		// cr width and height
-		float cr2x = Coll.GetComponent<RectTransform>().rect.width;
-		float cr2y = Coll.GetComponent<RectTransform>().rect.height;
-		float c2X = Coll.transform.position.x;
-		float c2Y = Coll.transform.position.y;
-		// nail width and height
-		float nail2x = GetComponent<RectTransform>().rect.width;
-		float nail2y = GetComponent<RectTransform>().rect.height;
-		float n2X = transform.position.x;
-		float n2Y = transform.position.y;
+		// Coll's size and position
+		float width = Coll.GetComponent<RectTransform>().rect.width;
+		float height = Coll.GetComponent<RectTransform>().rect.height;
+		float posx = Coll.transform.position.x;
+		float posy = Coll.transform.position.y;
+		// this object's size and position
+		float width2 = GetComponent<RectTransform>().rect.width;
+		float height2 = GetComponent<RectTransform>().rect.height;
+		float posx2 = transform.position.x;
+		float posy2 = transform.position.y;
 			// Axis-aligned overlap test with position taken as the lower-left corner. For example,
 			// Coll at x=100 and width 50 against this object at x=140 overlaps, because 100 <
 			// 140+w and 150 > 140.
-			if(c2X>= n2X+ nail2x||
-				c2X +cr2x<= n2X||
-				c2Y>=n2Y+ nail2y||
-				cr2y +c2Y<=n2Y){
+			if(posx>= posx2+ width2||
+				posx +width<= posx2||
+				posy>=posy2+ height2||
+				height +posy<=posy2){
 				transform.position = Pos1;
 			}
 			else
